@@ -2,7 +2,7 @@ using System;
 using System.Security.Cryptography;
 using System.IO;
 
-namespace Security
+namespace SitemapGen.Security
 {
 	/// <summary>
 	/// 此算法支持对称加密（使用默认的KEY,IV值）

@@ -44,7 +44,7 @@ namespace MultiColumnTree {
 			set {propertyName = value;}
 		}
 
-		private void TreeLabel_TextChanged(object sender, EventArgs e) {
+		private void TreeLabel_TextChanged(object sender, System.EventArgs e) {
 			widthMin = Convert.ToInt32(gr.MeasureString(this.Text, this.Font).Width)+3;
 		}
 

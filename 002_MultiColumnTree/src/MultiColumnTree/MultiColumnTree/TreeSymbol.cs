@@ -111,7 +111,7 @@ namespace MultiColumnTree {
 			return pb.Image;
 		}
 
-		protected override void OnClick(EventArgs e) {
+		protected override void OnClick(System.EventArgs e) {
 			MCTNode treeNode = Tag as MCTNode;
 			treeNode.Toggle();
 			Image = GetImage(treeNode);

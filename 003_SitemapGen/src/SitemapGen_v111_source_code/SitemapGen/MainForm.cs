@@ -1546,7 +1546,7 @@ namespace SitemapGen
 			if(siteInfo.LocalRootNode!=null)
 			{
 				siteInfo.LocalRootNode.SetHiddenInSubTree(false);
-				this.treeView.Filter= MultiColumnTree.Tree.FilterType.NoFilter;
+				this.treeView.Filter= MultiColumnTree.Tree.FilterType.All;
 				treeView.ShowTree();
 			}
 		}
@@ -1557,7 +1557,7 @@ namespace SitemapGen
 			if(siteInfo.LocalRootNode!=null)
 			{
 				siteInfo.LocalRootNode.HideUnselectInSubTree(false);
-				this.treeView.Filter= MultiColumnTree.Tree.FilterType.Selected;
+				this.treeView.Filter= MultiColumnTree.Tree.FilterType.Checked;
 				treeView.ShowTree();
 			}
 		}
@@ -1568,7 +1568,7 @@ namespace SitemapGen
 			if(siteInfo.LocalRootNode!=null)
 			{
 				siteInfo.LocalRootNode.HideSelectInSubTree(false);
-				this.treeView.Filter= MultiColumnTree.Tree.FilterType.Unselected;
+				this.treeView.Filter= MultiColumnTree.Tree.FilterType.Unchecked;
 				treeView.ShowTree();
 			}
 		}
@@ -1758,7 +1758,7 @@ namespace SitemapGen
 
 		private void mniLastModifyDefault_Click(object sender, System.EventArgs e)
 		{
-			SetLastModify(this.treeView.SelectedObject as DirNode,this.dtpLastModify.Text );
+			SetLastModify(this.treeView.SelectedObject as DirNode,this.dtpLastModify.Value.ToString() );
 		}
 
 		private void mniLastModifyNothing_Click(object sender, System.EventArgs e)

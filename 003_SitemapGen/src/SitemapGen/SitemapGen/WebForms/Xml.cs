@@ -15,7 +15,7 @@ namespace SitemapGen
 		/// </summary>
 		private const string XMLSITEMAPGEN   = "SitemapGen.xml";
 		private const string XMLSITEMAP      = @"\sitemap.xml";
-		private const string XMLSITEMAPINDEX = @"\sitemapindex.xml";
+		private const string XMLSITEMAPINDEX = "/sitemapindex.xml";
 
 		private const string ACCOUNT           = "account";
 		private const string SITE              = "site";
@@ -62,7 +62,7 @@ namespace SitemapGen
 				if (dirNode.Checked)
 				{
 					xmlFilename = siteInfo.RootPath + "/" + dirNode.XmlFileRelPath;
-					xmlFilename = xmlFilename.Replace("/", "\\");
+					xmlFilename = xmlFilename.Replace('/', Path.DirectorySeparatorChar);
 					xmlWriter   = new XmlTextWriter(xmlFilename, System.Text.Encoding.UTF8);
 					xmlWriter.Indentation = 4;
 					xmlWriter.IndentChar  = ' ';
@@ -83,7 +83,7 @@ namespace SitemapGen
 		public void WriteSitemapIndex(SiteInfo siteInfo)
 		{
 			ArrayList sitemaps         = siteInfo.LocalRootNode.XmlFileList();
-			string    xmlFilename      = siteInfo.LocalRootNode.FullName.Replace("/", "\\") + XMLSITEMAPINDEX;
+			string    xmlFilename      = siteInfo.LocalRootNode.FullName.Replace('/', Path.DirectorySeparatorChar) + XMLSITEMAPINDEX;
 
 			if (sitemaps.Count == 0)
 			{
@@ -133,8 +133,8 @@ namespace SitemapGen
 		//read SitemapGen.xml-------------------------------
 		public void Read(string rootPath, SiteInfo siteInfo)
 		{
-			string path = rootPath.Replace("/", "\\");
-			XmlTextReader xmlReader = new XmlTextReader(path + "\\" + XMLSITEMAPGEN);
+			string path = rootPath.Replace('/', Path.DirectorySeparatorChar);
+			XmlTextReader xmlReader = new XmlTextReader(Path.Combine(path, XMLSITEMAPGEN));
 			try
 			{
 				while (xmlReader.Read()) 
@@ -332,8 +332,8 @@ namespace SitemapGen
         }
 		private void Create(string rootPath)
 		{	
-			string path = rootPath.Replace("/", "\\");
-			xmlWriter = new XmlTextWriter(path + "\\" + XMLSITEMAPGEN, System.Text.Encoding.UTF8);
+			string path = rootPath.Replace('/', Path.DirectorySeparatorChar);
+			xmlWriter = new XmlTextWriter(Path.Combine(path, XMLSITEMAPGEN), System.Text.Encoding.UTF8);
 			xmlWriter.Indentation = 4;
 			xmlWriter.IndentChar  = ' ';
 			xmlWriter.Formatting  = Formatting.Indented; 
