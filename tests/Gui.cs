@@ -1,9 +1,13 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SitemapGen.Tests
 {
@@ -88,6 +92,20 @@ namespace SitemapGen.Tests
 		}
 
 		/// <summary>
+		/// A new site folder with sub folders and files of several extensions.
+		/// </summary>
+		public static string NewSite()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "site" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			foreach (string file in new string[] { "index.html", "about.htm", "logo.png", "docs/guide.html", "docs/manual.pdf", "docs/old/notes.txt" })
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, file)));
+				File.WriteAllText(Path.Combine(root, file), file);
+			}
+			return root;
+		}
+
+		/// <summary>
 		/// The tree's row that shows this name in its first column.
 		/// </summary>
 		public static MultiColumnTree.TreeRowLayout Row(string name)
@@ -99,15 +117,60 @@ namespace SitemapGen.Tests
 			return null;
 		}
 
+		public static GenNode Node(string name)
+		{
+			return (GenNode)((MultiColumnTree.MCTNode)Row(name).FirstColumn.Tag).Source;
+		}
+
 		public static void ClickControl(Control control)
 		{
 			typeof(Control).GetMethod("InvokeOnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { control, EventArgs.Empty });
 			Application.DoEvents();
 		}
 
-		public static void MouseDown(Control control)
+		/// <summary>
+		/// Mouse down on a cell of the tree: selects it, as before its context menu opens.
+		/// </summary>
+		public static void Select(string name, int column)
 		{
-			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0) });
+			Control cell = (Control)Row(name).Columns[column];
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cell, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0) });
+		}
+
+		/// <summary>
+		/// Opens the site and expands every folder of it.
+		/// </summary>
+		public static void OpenExpanded(MainForm form, string site)
+		{
+			Open(form, site);
+			foreach (string folder in new string[] { Path.GetFileName(site), "docs", "old" })
+			{
+				ClickControl(Row(folder).TreePicture);
+			}
+		}
+
+		/// <summary>
+		/// Maps > Set Name on a folder, typing the name and ending with this key.
+		/// </summary>
+		public static void SetMapName(MainForm form, string folder, string name, char key)
+		{
+			Select(folder, 4);
+			Click(form, "mniSetName");
+			TextBox textBox = Get<TextBox>(Get<MultiColumnTree.Tree>(form, "treeView"), "textBox");
+			textBox.Text = name;
+			typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(textBox, new object[] { new KeyPressEventArgs(key) });
+			Application.DoEvents();
+		}
+
+		public static void ToolBarClick(MainForm form, string button)
+		{
+			typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Get<ToolBar>(form, "toolBar"), new object[] { new ToolBarButtonClickEventArgs(Get<ToolBarButton>(form, button)) });
+			Application.DoEvents();
+		}
+
+		public static void Popup(Menu menu)
+		{
+			menu.GetType().GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
 		}
 	}
 }

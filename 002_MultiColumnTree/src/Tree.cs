@@ -870,7 +870,7 @@ namespace MultiColumnTree
 		{
 			MCTNode treeNode = (selectedNodeControl.Tag as MCTNode);
 			Check chk = (selectedNodeControl.Tag as MCTNode).Row.CheckPicture;
-			chk.Checked = (!chk.Checked);
+			InvokeOnClick(chk, System.EventArgs.Empty);
 		}
 
 		#endregion methods

@@ -138,7 +138,7 @@ namespace SitemapGen
 					} 
 				} 
 			}
-			set {this.lastModified = Convert.ToDateTime(value);}
+			set {this.lastModified = (value == "") ? new DateTime(1,1,1) : Convert.ToDateTime(value);}
 		}
 
 		public virtual string ChangeFrequenz

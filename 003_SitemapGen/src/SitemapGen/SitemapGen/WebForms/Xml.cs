@@ -159,12 +159,12 @@ namespace SitemapGen
 							if (xmlReader.Name == SITE)
 							{
 								xmlReader.Read();
-								siteInfo.Url = xmlReader.Value;
+								siteInfo.Url = xmlReader.Value.Trim();
 							}
 							if (xmlReader.Name == REMOTEPATH)
 							{
 								xmlReader.Read();
-								siteInfo.RemotePath = xmlReader.Value;
+								siteInfo.RemotePath = xmlReader.Value.Trim();
 							}
 							if (xmlReader.Name == DATEFORMAT)
 							{
