@@ -47,7 +47,7 @@ namespace SitemapGen.Tests
 			return items;
 		}
 
-		private static void Key(MainForm form, int key)
+		internal static void Key(MainForm form, int key)
 		{
 			Tree tree = Gui.Get<Tree>(form, "treeView");
 			Message m = Message.Create(Gui.Get<Button>(tree, "button").Handle, 0x0100, (IntPtr)key, IntPtr.Zero);
@@ -178,8 +178,11 @@ namespace SitemapGen.Tests
 				Gui.OpenExpanded(form, site);
 				Gui.Select(root, 0);
 				hideExtensions.Checked = true;
+				int itemChecks = 0;
+				hide.ItemCheck += delegate { itemChecks++; };
 				hide.SetItemChecked(2, true);
 				Application.DoEvents();
+				Assert.Equal(1, itemChecks);	// the reordering raises none
 				Assert.Null(Gui.Row("manual.pdf"));
 				Assert.NotNull(Gui.Row("guide.html"));
 				Assert.Equal(new string[] { "pdf+Checked", "txt", "html", "htm", "png" }, Items(hide));
