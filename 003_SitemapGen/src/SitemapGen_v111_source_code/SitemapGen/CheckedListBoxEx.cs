@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace SitemapGen
@@ -16,21 +15,18 @@ namespace SitemapGen
 		private int updating;
 		private bool ordering;
 
-		[Category("Behavior")]
 		public int PositionChecked
 		{
 			get {return this.positionChecked;}
 			set {this.positionChecked = value;}
 		}
 
-		[Category("Behavior")]
 		public int PositionIndeterminate
 		{
 			get {return this.positionIndeterminate;}
 			set {this.positionIndeterminate = value;}
 		}
 
-		[Category("Behavior")]
 		public int PositionUnchecked
 		{
 			get {return this.positionUnchecked;}

@@ -65,7 +65,6 @@ namespace SitemapGen
 			request.Method      = method;
 			request.Credentials = this.credential;
 			request.KeepAlive   = false;
-			request.UseBinary   = true;
 			return request;
 		}
 
