@@ -128,10 +128,12 @@ namespace SitemapGen.Tests
 				Assert.True(Gui.Row("docs").CheckPicture.Checked);
 				Assert.False(Gui.Node("old").Checked);
 
+				Gui.Select(root, 0);
 				Gui.Answer = DialogResult.Cancel;
-				Gui.ClickControl(Gui.Row("old").CheckPicture);
+				Gui.ClickControl(Gui.Row("docs").CheckPicture);
+				Assert.False(Gui.Node("index.html").Checked);
 				Assert.False(Gui.Node("notes.txt").Checked);
-				Assert.False(Gui.Row("old").CheckPicture.Checked);
+				Assert.True(Gui.Node("guide.html").Checked);
 
 				Gui.Answer = DialogResult.OK;
 				Gui.ClickControl(Gui.Row(root).CheckPicture);
@@ -176,8 +178,10 @@ namespace SitemapGen.Tests
 				CheckedListBoxEx hide = Gui.Get<CheckedListBoxEx>(form, "lbxHide");
 				CheckBox hideExtensions = Gui.Get<CheckBox>(form, "cbxHideExtension");
 				Gui.OpenExpanded(form, site);
+				Gui.ClickControl(Gui.Row("index.html").CheckPicture);
 				Gui.Select(root, 0);
 				hideExtensions.Checked = true;
+				Assert.True(Gui.Node("index.html").Checked);
 				int itemChecks = 0;
 				hide.ItemCheck += delegate { itemChecks++; };
 				hide.SetItemChecked(2, true);
@@ -194,6 +198,8 @@ namespace SitemapGen.Tests
 
 				hideExtensions.Checked = false;
 				Assert.NotNull(Gui.Row("manual.pdf"));
+				Assert.True(Gui.Node("index.html").Checked);
+				Assert.False(Gui.Node("guide.html").Checked);
 			});
 		}
 
@@ -320,14 +326,15 @@ namespace SitemapGen.Tests
 			string root = Path.GetFileName(site);
 			Gui.Run(delegate(MainForm form)
 			{
+				Gui.Click(form, "mniShowSeleced");	// before any Open: nothing to show
 				Gui.OpenExpanded(form, site);
 				Gui.ClickControl(Gui.Row("index.html").CheckPicture);
+				Gui.ClickControl(Gui.Row("notes.txt").CheckPicture);
 				Gui.Click(form, "mniShowSeleced");
-				Assert.Equal(new string[] { root, "index.html" }, new ArrayList(FirstColumns()).GetRange(1, 2).ToArray());
-				Assert.Equal(3, FirstColumns().Length);
+				Assert.Equal(new string[] { "Selected folders and files", root, "docs", "old", "notes.txt", "index.html" }, FirstColumns());
 				Gui.ToolBarClick(form, "btnUnselectedDirsFiles");
 				Assert.Null(Gui.Row("index.html"));
-				Assert.NotNull(Gui.Row("notes.txt"));
+				Assert.NotNull(Gui.Row("guide.html"));
 				Assert.True(Gui.Get<ToolBarButton>(form, "btnUnselectedDirsFiles").Pushed);
 				Gui.Click(form, "mniShowAll");
 				Assert.Equal(10, FirstColumns().Length);

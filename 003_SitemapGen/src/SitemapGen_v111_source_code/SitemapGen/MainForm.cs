@@ -1542,9 +1542,9 @@ namespace SitemapGen
 
 		void ShowAllDirsFiles()
 		{
-			this.treeView.Captions[0]="All folders and files";
 			if(siteInfo.LocalRootNode!=null)
 			{
+				this.treeView.Caption(0,"All folders and files");
 				siteInfo.LocalRootNode.SetHiddenInSubTree(false);
 				this.treeView.Filter= MultiColumnTree.Tree.FilterType.All;
 				treeView.ShowTree();
@@ -1553,9 +1553,9 @@ namespace SitemapGen
 
 		void ShowSelectedDirsFiles()
 		{
-			this.treeView.Captions[0]="Selected folders and files";
 			if(siteInfo.LocalRootNode!=null)
 			{
+				this.treeView.Caption(0,"Selected folders and files");
 				siteInfo.LocalRootNode.HideUnselectInSubTree(false);
 				this.treeView.Filter= MultiColumnTree.Tree.FilterType.Checked;
 				treeView.ShowTree();
@@ -1564,9 +1564,9 @@ namespace SitemapGen
 
 		void ShowUnselectedDirsFiles()
 		{
-			this.treeView.Captions[0]="Unselected folders and files";
 			if(siteInfo.LocalRootNode!=null)
 			{
+				this.treeView.Caption(0,"Unselected folders and files");
 				siteInfo.LocalRootNode.HideSelectInSubTree(false);
 				this.treeView.Filter= MultiColumnTree.Tree.FilterType.Unchecked;
 				treeView.ShowTree();
@@ -1927,7 +1927,9 @@ namespace SitemapGen
 						e.Cancel =true;
 					}
 
+					disableEvent=true;
 					FillLbxInclude(dirNode);
+					disableEvent=false;
 				}
 				else
 				{
@@ -1959,7 +1961,9 @@ namespace SitemapGen
 		private void cbxHideExtension_CheckedChanged(object sender, System.EventArgs e)
 		{
 			GenNode.HideExtensions=this.cbxHideExtension .Checked;
+			disableEvent=true;
 			this.FillLbxInclude (this.treeView.SelectedObject as DirNode);
+			disableEvent=false;
 			treeView.ShowTree();
 		}
 

@@ -174,7 +174,7 @@ namespace SitemapGen
             }
             else
             {
-                this.Hidden = true;
+                this.Hidden = (this.Files.Count + this.Dirs.Count == 0);
             }
         }
 
