@@ -195,8 +195,10 @@ namespace SitemapGen.Tests
 				Assert.Null(Gui.Row("old"));
 				hide.SetItemChecked(1, false);
 				Assert.NotNull(Gui.Row("old"));
+				hide.SetItemChecked(1, true);
 
 				hideExtensions.Checked = false;
+				Assert.NotNull(Gui.Row("old"));
 				Assert.NotNull(Gui.Row("manual.pdf"));
 				Assert.True(Gui.Node("index.html").Checked);
 				Assert.False(Gui.Node("guide.html").Checked);

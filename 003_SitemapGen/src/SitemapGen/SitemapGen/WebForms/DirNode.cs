@@ -218,7 +218,7 @@ namespace SitemapGen
 					num++ ;
 				}
 			}
-			this.Hidden = state & (num == this.Files.Count);
+			this.ExtensionHide = state & (num == this.Files.Count);
 			foreach(DirNode subDir in this.Dirs)
 			{
 				subDir.HideExtensionInSubTree(state, ext);	
