@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using MultiColumnTree;
 using Xunit;
@@ -53,6 +54,15 @@ namespace SitemapGen.Tests
 			Message m = Message.Create(Gui.Get<Button>(tree, "button").Handle, 0x0100, (IntPtr)key, IntPtr.Zero);
 			Assert.True(tree.PreFilterMessage(ref m));
 			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// A key pressed in this control, as the message loop hands it to ProcessCmdKey.
+		/// </summary>
+		private static bool CmdKey(Control control, Keys keys)
+		{
+			Message m = Message.Create(control.Handle, 0x0100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero);
+			return (bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { m, keys });
 		}
 
 		private static object Selected(MainForm form)
@@ -177,6 +187,8 @@ namespace SitemapGen.Tests
 			{
 				CheckedListBoxEx hide = Gui.Get<CheckedListBoxEx>(form, "lbxHide");
 				CheckBox hideExtensions = Gui.Get<CheckBox>(form, "cbxHideExtension");
+				hideExtensions.Checked = true;	// before Open, no row is selected
+				hideExtensions.Checked = false;
 				Gui.OpenExpanded(form, site);
 				Gui.ClickControl(Gui.Row("index.html").CheckPicture);
 				Gui.Select(root, 0);
@@ -239,6 +251,9 @@ namespace SitemapGen.Tests
 				Gui.Select("index.html", 1);
 				Gui.Click(form, "mniPriorityNothing");
 				Assert.Equal("", Gui.Node("index.html").Priority);
+				Gui.Get<ComboBox>(form, "cbxPriority").Text = "0.45";	// typed, not in the list
+				Gui.Click(form, "mniPriorityDefault");
+				Assert.Equal("0.45", Gui.Node("index.html").Priority);
 				Assert.Single(Gui.Boxes, "Do or not do.: Do you want to set 'priority' for all files in the subdirectory?");
 			});
 		}
@@ -417,7 +432,9 @@ namespace SitemapGen.Tests
 		{
 			Gui.Run(delegate(MainForm form)
 			{
-				Gui.Click(form, "mniExit");
+				Assert.False(CmdKey(Gui.Get<TextBox>(form, "tbxServer"), Keys.Control | Keys.X));	// cuts
+				Assert.False(form.IsDisposed);
+				Assert.True(CmdKey(Gui.Get<Tree>(form, "treeView"), Keys.Control | Keys.X));
 				Assert.True(form.IsDisposed);
 			});
 		}

@@ -58,6 +58,8 @@ namespace SitemapGen.Tests
 				Assert.Contains("<lastmod>2005-11-25T13:45:00" + new DateTime(2005, 11, 25).ToString("zzz") + "</lastmod>", sitemap);
 				Assert.Contains("<priority>0.8</priority>", sitemap);
 				Assert.DoesNotContain("about.htm", sitemap);
+				Assert.DoesNotContain("docs/", sitemap);	// docs has a map of its own
+				Assert.DoesNotContain("<sitemap>", sitemap);
 				string docsmap = File.ReadAllText(Path.Combine(site, "docs/docsmap.xml"));
 				Assert.Contains("<loc>http://www.example.com/docs/guide.html</loc>", docsmap);
 				Assert.Contains("<changefreq>daily</changefreq>", docsmap);

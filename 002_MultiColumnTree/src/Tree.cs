@@ -86,6 +86,7 @@ namespace MultiColumnTree
 		{
 			if (disposing)
 			{
+				System.Windows.Forms.Application.RemoveMessageFilter(this);
 				if (components != null)
 				{
 					components.Dispose();
@@ -296,7 +297,7 @@ namespace MultiColumnTree
 		{
 			get
 			{
-				if (selectedNodeControl.Tag == null)
+				if (selectedNodeControl == null || selectedNodeControl.Tag == null)
 					return null;
 
 				return ((MCTNode)selectedNodeControl.Tag).Source;
@@ -906,6 +907,7 @@ namespace MultiColumnTree
 			{
 				e.Graphics.DrawLine(pen, p.X, p.Y, p.X, ((Control)sender).Height );
 			}
+			pen.Dispose();
 			SyncPanel();
 		}
 

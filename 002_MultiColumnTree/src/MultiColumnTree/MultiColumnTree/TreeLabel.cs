@@ -26,6 +26,9 @@ namespace MultiColumnTree {
 			if( disposing && components != null) {
 				components.Dispose();
 			}
+			if( disposing && gr != null) {
+				gr.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 

@@ -17,7 +17,7 @@ namespace MultiColumnTree {
 
 		public TreeSymbol() {
 			InitializeComponent();
-			this.Name=counter.ToString("dddddddd");
+			this.Name=(counter++).ToString("D8");
 			Anchor = AnchorStyles.Left;
 			TabStop = false;
 		}
@@ -25,7 +25,7 @@ namespace MultiColumnTree {
 		public TreeSymbol(MCTNode treeNode, int height, Tree.FilterType filter)
 		{
 			InitializeComponent();
-			this.Name=counter.ToString("dddddddd");
+			this.Name=(counter++).ToString("D8");
 			Anchor = AnchorStyles.Left;
 			TabStop = false;
 			this.filter = filter;
@@ -39,7 +39,7 @@ namespace MultiColumnTree {
 		public TreeSymbol(MCTNode treeNode, int height, bool line)
 		{
 			InitializeComponent();
-			this.Name=counter.ToString("dddddddd");
+			this.Name=(counter++).ToString("D8");
 			Anchor = AnchorStyles.Left;
 			TabStop = false;
 			if (line)

@@ -1304,7 +1304,7 @@ namespace SitemapGen
 			this.lbxHide.Items.Clear();
 			foreach(string pat in LocalDrive.Extensions)
 			{
-				if(siteInfo.Hides .ContainsKey(pat))
+				if(siteInfo.HideSet.Contains(pat))
 					this.lbxHide.Items .Add(pat,true);
 
 				else
@@ -1627,6 +1627,13 @@ namespace SitemapGen
 			Exit();
 		}
 
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if(keyData==(Keys.Control|Keys.X) && Control.FromHandle(msg.HWnd) is TextBoxBase)
+				return false;	//Ctrl+X in a text field cuts, it does not exit
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		private void mniNotify_Click(object sender, System.EventArgs e)
 		{
 			Notify();
@@ -1706,7 +1713,7 @@ namespace SitemapGen
 		
 		private void mniPriorityDefault_Click(object sender, System.EventArgs e)
 		{
-			SetPriority(this.treeView.SelectedObject as DirNode ,this.cbxPriority.SelectedItem.ToString ());
+			SetPriority(this.treeView.SelectedObject as DirNode ,this.cbxPriority.Text);
 		}
 		
 		void SetPriority(DirNode dn, string text)
@@ -1737,7 +1744,7 @@ namespace SitemapGen
 		
 		private void mniChangeFrequencyDefault_Click(object sender, System.EventArgs e)
 		{
-			SetChangeFrequency(this.treeView.SelectedObject as DirNode, this.cbxChangeFrequency.SelectedItem.ToString ());
+			SetChangeFrequency(this.treeView.SelectedObject as DirNode, this.cbxChangeFrequency.Text);
 		}
 		
 		void SetChangeFrequency(DirNode dn,string text)

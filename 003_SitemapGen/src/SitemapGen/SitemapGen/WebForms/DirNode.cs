@@ -155,7 +155,7 @@ namespace SitemapGen
             foreach (FileNode fileNode in this.Files)
             {
 				fileNode.Hidden = !fileNode.Checked | hideFiles;
-                if (fileNode.Hidden)
+                if (fileNode.Hidden & !hideFiles)
                 {
                     num = num + 1;
                 }

@@ -14,7 +14,9 @@ namespace SitemapGen
 			Icon icon = Icon.ExtractAssociatedIcon(fileName);
 			if (smallIcon)
 			{
-				return new Icon(icon, SystemInformation.SmallIconSize);
+				Icon small = new Icon(icon, SystemInformation.SmallIconSize);
+				icon.Dispose();
+				return small;
 			}
 			return icon;
 		}

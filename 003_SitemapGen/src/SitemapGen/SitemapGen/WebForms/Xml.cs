@@ -72,7 +72,7 @@ namespace SitemapGen
 					xmlWriter.WriteAttributeString(XMLNS, DEFAULTXMLNS);
 					xmlWriter.WriteAttributeString(XSI,DEFAULTXSI);
 					xmlWriter.WriteAttributeString(SCHEMALOCATION, DEFAULTSCHEMALOCATION);
-					WriteUrl(dirNode, siteInfo.RootPath, siteInfo.Url);
+					WriteUrl(dirNode, siteInfo.RootPath, siteInfo.Url, false);
 					
 					xmlWriter.Flush();
 					xmlWriter.Close();
@@ -124,7 +124,7 @@ namespace SitemapGen
 			AddSite(siteInfo.Url);
 			AddRemotePath(siteInfo.RemotePath);
 			AddDateFormat(siteInfo.Url);
-			WriteUrl(siteInfo.LocalRootNode, siteInfo.RootPath, "");
+			WriteUrl(siteInfo.LocalRootNode, siteInfo.RootPath, "", true);
 			AddInclude(siteInfo);
 			AddHide(siteInfo);
 			Close();
@@ -212,6 +212,7 @@ namespace SitemapGen
 			}
 			catch (Exception e)
 			{
+				xmlReader.Close();
 				throw(new Exception(e.Message));
 			}
 			xmlReader.Close();
@@ -342,18 +343,18 @@ namespace SitemapGen
 			xmlWriter.WriteAttributeString(XMLNS, xmlns);
 		}
 		
-		private void WriteUrl(DirNode dirNode, string root, string url)
+		private void WriteUrl(DirNode dirNode, string root, string url, bool sitemapGen)
 		{	
-			if (dirNode.XmlFile != "") 
+			if (sitemapGen & dirNode.XmlFile != "") //a sitemap holds no sitemap element
 			{
 				AddSitemap("", dirNode.XmlFileRelPath, dirNode.LastModifyStr);
 			}
 
 			foreach (DirNode subDir in dirNode.Dirs)
 			{
-				if (subDir.Checked & subDir.FullName != root) //only checked,!self
+				if (subDir.Checked & subDir.FullName != root & (sitemapGen | subDir.XmlFile == "")) //only checked,!self,!own sitemap
 				{
-					WriteUrl(subDir, root, url);
+					WriteUrl(subDir, root, url, sitemapGen);
 				}
 			}
 			
