@@ -14,14 +14,14 @@ namespace MultiColumnTree
 		// Integer for Getting colors
 		private const int COLOR_HIGHLIGHT= 13; // Background of selected items
 		private const int COLOR_HIGHLIGHTTEXT = 14; // Color of selected texts
-		private const int COLOR_INACTIVE = 15;
+		private const int COLOR_BTNFACE = 15; // Background of inactive selected items
 
 		private const int WM_KEYDOWN = 0x0100;
 		private const int VK_LEFT = 0x25;
 		private const int VK_UP = 0x26;
 		private const int VK_RIGHT = 0x27;
 		private const int VK_DOWN = 0x28;
-		private const int K_SPACE = 0x20;
+		private const int VK_SPACE = 0x20;
 		private const int WM_SCROLL = 0x00A1;
 		private const int WM_HSCROLL = 0x0114;
 		private const int WM_VSCROLL = 0x0115;
@@ -53,7 +53,7 @@ namespace MultiColumnTree
 		Color textColor;
 		Color backColorSelected;
 		Color textColorSelected;
-		Color textColorInactive;
+		Color backColorInactive;
 
 		Panel panel;							// Tree Panel
 		Control newControl;						// control to be changed
@@ -103,7 +103,7 @@ namespace MultiColumnTree
 			if (selectedNodeControl == null)
 				return false;
 
-			if (!IsDisposed && button.Focused && (m.Msg == Convert.ToInt32(WM_KEYDOWN)))
+			if (!IsDisposed && button.Focused && (m.Msg == WM_KEYDOWN))
 			{
 				if(m.WParam.ToInt32() == VK_LEFT)
 				{
@@ -129,7 +129,7 @@ namespace MultiColumnTree
 					Key_Down();
 					return true;
 				}
-				else if (m.WParam.ToInt32() == K_SPACE)
+				else if (m.WParam.ToInt32() == VK_SPACE)
 				{
 					//Key "Leertaste" wurde gedrückt
 					Key_Space();
@@ -869,7 +869,6 @@ namespace MultiColumnTree
 
 		void Key_Space()
 		{
-			MCTNode treeNode = (selectedNodeControl.Tag as MCTNode);
 			Check chk = (selectedNodeControl.Tag as MCTNode).Row.CheckPicture;
 			InvokeOnClick(chk, System.EventArgs.Empty);
 		}
@@ -886,7 +885,7 @@ namespace MultiColumnTree
 			textColor = this.field.ForeColor;
 			backColorSelected = UIntToColor(GetSysColor(Tree.COLOR_HIGHLIGHT));
 			textColorSelected = UIntToColor(GetSysColor(Tree.COLOR_HIGHLIGHTTEXT));
-			textColorInactive = UIntToColor(GetSysColor(Tree.COLOR_INACTIVE));
+			backColorInactive = UIntToColor(GetSysColor(Tree.COLOR_BTNFACE));
 		}
 
 		/// <summary>
@@ -979,7 +978,7 @@ namespace MultiColumnTree
 		{
 			if (selectedNodeControl != null)
 			{
-				selectedNodeControl.BackColor = textColorInactive;
+				selectedNodeControl.BackColor = backColorInactive;
 				selectedNodeControl.ForeColor = textColor;
 			}
 		}
@@ -994,8 +993,8 @@ namespace MultiColumnTree
 
 			TreeLabel ctrl = (TreeLabel)sender;
 			object obj = (ctrl.Tag as MCTNode).Source;
-			string property =  ctrl.PropertyName as string;
-			Invoker.SetProperty(obj, property, new object[] { ((Control)sender).Text });
+			string property =  ctrl.PropertyName;
+			Invoker.SetProperty(obj, property, new object[] { ctrl.Text });
 
 			if (columnChanged != null)
 			{
@@ -1017,7 +1016,7 @@ namespace MultiColumnTree
 			{
 				checkChanged(node, e);
 			}
-			Control c = ((sender as Check).Tag as MCTNode).Row.FirstColumn;
+			Control c = node.Row.FirstColumn;
 			if (c != null)
 			{
 				SelectControl(c);
@@ -1037,12 +1036,12 @@ namespace MultiColumnTree
 		/// </summary>
 		private void textBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (e.KeyChar == 13)	
+			if (e.KeyChar == (char)Keys.Enter)	
 			{
 				button.Focus();		// closes the text on leave event
 				e.Handled=true;
 			}
-			else if (e.KeyChar == 27) 
+			else if (e.KeyChar == (char)Keys.Escape) 
 			{
 				textBox.Text = oldControl.Text;
 				button.Focus();		// closes the text on leave event

@@ -15,7 +15,7 @@ namespace SitemapGen.Tests
 	{
 		private const int VK_RIGHT = 0x27;
 		private const int VK_DOWN = 0x28;
-		private const int K_SPACE = 0x20;
+		private const int VK_SPACE = 0x20;
 
 		private static string[] FirstColumns()
 		{
@@ -115,7 +115,7 @@ namespace SitemapGen.Tests
 				Key(form, VK_DOWN);
 				Key(form, VK_DOWN);
 				Assert.Equal("about.htm", ((GenNode)Selected(form)).Name);
-				Key(form, K_SPACE);
+				Key(form, VK_SPACE);
 				Assert.True(Gui.Node("about.htm").Checked);
 				Assert.True(Gui.Node(root).Checked);
 				Key(form, VK_RIGHT);
