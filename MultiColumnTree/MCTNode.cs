@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace MultiColumnTree
 {
     /// <summary>
-    /// A TreeNode (see MultiColumnTree.MCTNode).
+    /// A TreeNode that holds the source object and the row that shows it.
     /// </summary>
     public class MCTNode : TreeNode
     {
