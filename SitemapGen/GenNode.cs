@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using SitemapGen;
 using System.IO;
 using System.Windows.Forms;
 
@@ -119,7 +118,7 @@ namespace SitemapGen
 		{
 			get 
 			{	
-                if (lastModified == new DateTime(1,1,1))
+                if (lastModified == DateTime.MinValue)
                     return "";
 				
 				if (SiteInfo.DateFormat == SiteInfo.DateFormatTypes.Date)
@@ -138,7 +137,7 @@ namespace SitemapGen
 					} 
 				} 
 			}
-			set {this.lastModified = (value == "") ? new DateTime(1,1,1) : Convert.ToDateTime(value);}
+			set {this.lastModified = (value == "") ? DateTime.MinValue : Convert.ToDateTime(value);}
 		}
 
 		public virtual string ChangeFrequenz
