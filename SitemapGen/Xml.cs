@@ -6,13 +6,13 @@ using System.Text;
 
 namespace SitemapGen
 {
+	/// <summary>
+	/// Write and read the inteligent xml-Format SitemapGen.xml.
+	/// Write & write normal sitemaps conform to:
+	/// http://www.sitemaps.org/protocol.php
+	/// </summary>
 	public class Xml 
 	{
-		/// <summary>
-		/// Write and read the inteligent xml-Format SitemapGen.xml.
-		/// Write & write normal sitemaps conform to:
-		/// http://www.sitemaps.org/protocol.php
-		/// </summary>
 		private const string XMLSITEMAPGEN   = "SitemapGen.xml";
 		private const string XMLSITEMAP      = @"\sitemap.xml";
 		private const string XMLSITEMAPINDEX = "/sitemapindex.xml";
@@ -203,8 +203,7 @@ namespace SitemapGen
 								siteInfo.Username  = xmlReader.GetAttribute("name");
 
 								SitemapGen.Security.Crypt crypt = new SitemapGen.Security.Crypt();
-								string txt = crypt.Decrypt(xmlReader.GetAttribute("pwd"));
-								siteInfo.Password  = txt;
+								siteInfo.Password  = crypt.Decrypt(xmlReader.GetAttribute("pwd"));
 							}						
 							break;
 					}
@@ -471,8 +470,7 @@ namespace SitemapGen
 			xmlWriter.WriteAttributeString("name",    siteInfo.Username);
 
 			SitemapGen.Security.Crypt crypt = new SitemapGen.Security.Crypt();
-			string txt = crypt.Encrypt(siteInfo.Password);
-			xmlWriter.WriteAttributeString("pwd", txt);
+			xmlWriter.WriteAttributeString("pwd", crypt.Encrypt(siteInfo.Password));
 
 			xmlWriter.WriteEndElement();
 		}
