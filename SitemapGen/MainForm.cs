@@ -416,7 +416,7 @@ namespace SitemapGen
 			this.mniDateTimeZone.Enabled = false;
 			this.mniDateTimeZone.Index = 2;
 			this.mniDateTimeZone.Text = "Date - Time - Zone";
-			this.mniDateTimeZone.Click += new System.EventHandler(this.mnuDateWithTime_Click);
+			this.mniDateTimeZone.Click += new System.EventHandler(this.mniDateTimeZone_Click);
 			// 
 			// menuItem4
 			// 
@@ -1676,7 +1676,7 @@ namespace SitemapGen
 			treeView.UpdateTree();
 		}
 
-		private void mnuDateWithTime_Click(object sender, System.EventArgs e)
+		private void mniDateTimeZone_Click(object sender, System.EventArgs e)
 		{
 			this.mniDate.Checked =false;
 			this.mniDateTime.Checked =false;
