@@ -9,7 +9,7 @@ using Xunit;
 namespace SitemapGen.Tests
 {
 	/// <summary>
-	/// One test for each job of ../shared/JOBS.md, through MainForm as a user drives it.
+	/// One test for each thing a user does with SitemapGen, through MainForm as a user drives it.
 	/// </summary>
 	public class JobTests
 	{

@@ -7,7 +7,7 @@ using Xunit;
 namespace SitemapGen.Tests
 {
 	/// <summary>
-	/// The rules and error paths that the jobs rest on.
+	/// The rules and error paths that the user's work rests on.
 	/// </summary>
 	public class RuleTests
 	{
